@@ -108,16 +108,16 @@ public class MenuTests : World
         Assert.Equal(0, Alpha("DecorationRight"));
 
         Engine.Load(1);                                                     // The player starts facing right
-        Get<FadingSprites>("CrateLeft").enabled = false;
         Frames(0.5f);
         Assert.Equal(0.5f, Alpha("PlatformLeft"), 2);
         Assert.Equal(0.5f, Alpha("PlatformRight"), 2);
         Assert.False(Get<Collider2D>("PlatformRight").enabled);             // No shift before the end
 
+        Get<FadingSprites>("CrateLeft").enabled = false;
         Frames(0.6f);
         Assert.Equal(0, Alpha("PlatformLeft"));
         Assert.Equal(1, Alpha("PlatformRight"));
         Assert.True(Get<Collider2D>("PlatformRight").enabled);
-        Assert.Equal(1, Alpha("CrateLeft"));                                // Left alone while disabled
+        Assert.Equal(0.5f, Alpha("CrateLeft"), 2);                          // Left alone while disabled
     }
 }
