@@ -29,10 +29,6 @@ public class PickupObject : MonoBehaviour                               // Class
 
     PlayerFacing facing;
 
-    /// <summary>
-    /// Never assigned in the shown code, so it stays 0 and the cooldown compares against startup
-    /// time.
-    /// </summary>
     float lastDropTime;
 
     public AudioClip throwSound;
@@ -73,6 +69,8 @@ public class PickupObject : MonoBehaviour                               // Class
                 {
                     AudioSource.PlayClipAtPoint(throwSound, transform.position);
                 }
+
+                lastDropTime = Time.realtimeSinceStartup;                                                        // Start the pickup cooldown
 
                 // Cleared last because the lines above all act on heldObject.
                 heldObject = null;                                                                                // Just... let it go!
