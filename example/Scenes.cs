@@ -30,12 +30,13 @@ public static class Scenes
         menu.audioMenuActive = SoundObject("MenuActive");
     }
 
-    // The left platform holds the player at the start, so turning left crushes it there.
+    // The left platform holds the player at the start, so turning left crushes it there; the right one
+    // is below the player's path, so it can run and wrap round the screen.
     static void Game()
     {
         Camera();
-        Platform("PlatformLeft", -3, FadingSprites.PlatformType.left);
-        Platform("PlatformRight", 3, FadingSprites.PlatformType.right);
+        Platform("PlatformLeft", -3, 0, FadingSprites.PlatformType.left);
+        Platform("PlatformRight", 3, -2, FadingSprites.PlatformType.right);
         Crate("CrateLeft", -7, FadingSprites.PlatformType.left);
         Crate("CrateRight", 7, FadingSprites.PlatformType.right);
         new GameObject("FadingPlatformMgr").AddComponent<FadingPlatformMgr>();
@@ -110,9 +111,9 @@ public static class Scenes
         return new ButtonInfo { name = name, index = index, button = button, state = state };
     }
 
-    static void Platform(string name, float x, FadingSprites.PlatformType type)
+    static void Platform(string name, float x, float y, FadingSprites.PlatformType type)
     {
-        GameObject platform = Sprite(name, x, 0);
+        GameObject platform = Sprite(name, x, y);
         platform.layer = platformLayer;
         platform.AddComponent<BoxCollider2D>().size = new Vector2(4, 1);
         platform.AddComponent<FadingSprites>().type = type;
