@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<Object> destroys = new List<Object>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static int frame;
-        static int levelToLoad = -1;
+        internal static int levelToLoad = -1;
 
         public static void Reset()
         {
@@ -28,7 +28,7 @@ namespace UnityEngine
             frame = 0;
             levelToLoad = -1;
             quit = false;
-            Input.Hold();
+            Input.Hold();                                   // Nothing held now or in the frame before
             Input.Hold();
         }
 
@@ -112,11 +112,6 @@ namespace UnityEngine
             return live;
         }
 
-        internal static void LoadAtEndOfFrame(int level)
-        {
-            levelToLoad = level;
-        }
-
         static void EndOfFrame()
         {
             while (destroys.Count > 0 || levelToLoad >= 0)
@@ -177,7 +172,7 @@ namespace UnityEngine
         public static void LoadLevel(int index)
         {
             Debug.Log("LoadLevel " + index);
-            Engine.LoadAtEndOfFrame(index);
+            Engine.levelToLoad = index;
         }
 
         public static void Quit()
