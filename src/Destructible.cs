@@ -64,6 +64,7 @@ public class Destructible : MonoBehaviour                                   // C
                 {
                     // Death
                     Death();
+                    return;
                 }
 
             }
@@ -80,13 +81,14 @@ public class Destructible : MonoBehaviour                                   // C
                 {
                     //Death
                     Death();
+                    return;
                 }
             }
         }
     }
 
     /// <summary>
-    /// Several colliders overlapping in one shift run this once per overlap.
+    /// Runs once per shift: OnShift stops at the first collider found inside the geometry.
     /// </summary>
     void Death()                                                                                    // Ticket to never, you dead
     {

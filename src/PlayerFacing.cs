@@ -71,7 +71,7 @@ public class PlayerFacing : MonoBehaviour                               // Class
             transform.localScale = new Vector3(-1.0f * startScale.x, startScale.y, startScale.z); // Set scale
 
 
-            // Only the right branch raises playerFacingEvent.
+            playerFacingEvent(-1);
             FadingPlatformMgr.SetPlatformsVisible(-1);
         }
 

@@ -75,12 +75,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// This object's components and those of its active children.
+        /// This object's components and those of its active children; none while this object is inactive.
         /// </summary>
         public T[] GetComponentsInChildren<T>() where T : Component
         {
             List<T> found = new List<T>();
-            Collect(found);
+            if (activeInHierarchy)
+            {
+                Collect(found);
+            }
             return found.ToArray();
         }
 
