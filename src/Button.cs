@@ -27,14 +27,14 @@ public class Button : MonoBehaviour
 
     public void SetNormal()
     {
-        spriteRenderer.sprite = sprites[0];
+        spriteRenderer.sprite = sprites[(int)ButtonState.Normal];
     }
     public void SetHover()
     {
-        spriteRenderer.sprite = sprites[1];
+        spriteRenderer.sprite = sprites[(int)ButtonState.Hover];
     }
     public void SetActive()
     {
-        spriteRenderer.sprite = sprites[2];
+        spriteRenderer.sprite = sprites[(int)ButtonState.Active];
     }
 }
