@@ -150,29 +150,29 @@ public class FadingPlatformMgr : MonoBehaviour                          // Maste
     }
 
     /// <summary>
-    /// Only -1 and 1 select a direction; any other value hides the left set. type is fixed to left,
+    /// Only -1 and 1 select a direction; any other value shows the left set. type is fixed to left,
     /// so the right branch never runs.
     /// </summary>
     public static void SetPlatformsVisible(float direction)                                 // Toggle platforms in responce to player facing
     {
-        bool hideLeftPlatform = true;
+        bool showLeftPlatform = true;
         FadingSprites.PlatformType type = FadingSprites.PlatformType.left;          // We will only have two mask states implemented, they will be on the left and right. More complex programs will require a more robust Enum/listener object  structure to set/chain up
 
         // -1 starts lerpingUp toward 1 and then raises the left shift; 1 lerps down and raises
         // right.
         if (direction == -1)                                                        // Swapping from right to left
         {
-            hideLeftPlatform = true;
+            showLeftPlatform = true;
         }
         else if (direction == 1)                                                    // Reverse
         {
-            hideLeftPlatform = false;
+            showLeftPlatform = false;
         }
 
 
         if (type == FadingSprites.PlatformType.left)                                // Lerp logic to handle!
         {
-            if (hideLeftPlatform)
+            if (showLeftPlatform)
             {
                 // Each call restarts the fade from the current alpha, so reversing mid-fade runs
                 // back smoothly.
@@ -185,7 +185,7 @@ public class FadingPlatformMgr : MonoBehaviour                          // Maste
         }
         else if (type == FadingSprites.PlatformType.right)
         {
-            if (hideLeftPlatform)
+            if (showLeftPlatform)
             {
                 instance.colorState = ColorState.lerpingDown;
             }
