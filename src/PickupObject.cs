@@ -142,7 +142,7 @@ public class PickupObject : MonoBehaviour                               // Class
         else
         {
             heldObject.transform.parent = null;
-            heldObject.gameObject.AddComponent("Rigidbody2D");                                      // Attach physics
+            heldObject.AddComponent("Rigidbody2D");                                                 // Attach physics
         }
 
         // Only the root's collider is toggled; child colliders are left to ColliderToggle.
@@ -150,16 +150,16 @@ public class PickupObject : MonoBehaviour                               // Class
 
         // ColliderToggle and FadingSprites are turned off while held so platform shifts cannot
         // change a carried object.
-        ColliderToggle ctog = heldObject.GetComponent<ColliderToggle>();
-        if(ctog)
+        ColliderToggle colliderToggle = heldObject.GetComponent<ColliderToggle>();
+        if(colliderToggle)
         {
-            ctog.enabled = enable;                                                                  // Enable/disable ColliderToggle
+            colliderToggle.enabled = enable;                                                        // Enable/disable ColliderToggle
         }
 
-        FadingSprites fador = heldObject.GetComponent<FadingSprites>();
-        if (fador)
+        FadingSprites fadingSprites = heldObject.GetComponent<FadingSprites>();
+        if (fadingSprites)
         {
-            fador.enabled = enable;                                                                 // Enable/disable fading sprites
+            fadingSprites.enabled = enable;                                                         // Enable/disable fading sprites
         }
             
     }

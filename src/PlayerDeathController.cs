@@ -51,8 +51,8 @@ public class PlayerDeathController : MonoBehaviour
 
         if (explosion)
         {
-            GameObject temp = Instantiate(explosion, transform.position, Quaternion.identity) as GameObject;
-            temp.transform.localScale = transform.localScale;
+            GameObject spawnedExplosion = Instantiate(explosion, transform.position, Quaternion.identity) as GameObject;
+            spawnedExplosion.transform.localScale = transform.localScale;
         }
 
         // Run on the manager because this object is deactivated at once, which would stop its own
