@@ -26,13 +26,13 @@ public class ColliderToggle : MonoBehaviour                                     
         // Child colliders are included.
         foreach (Collider2D col in GetComponentsInChildren<Collider2D>())       // Match immediately on enabling if the state corrosponds to the last shift-event
         {
-            col.enabled = (last == type) ? true : false;
+            col.enabled = last == type;
         }
 
         if (freezeRigidbody2D)
         {
             // Kinematic while off, so a frozen object neither falls nor is pushed.
-            rigidbody2D.isKinematic = (last == type) ? false : true;
+            rigidbody2D.isKinematic = last != type;
         }
     }
 
@@ -50,12 +50,12 @@ public class ColliderToggle : MonoBehaviour                                     
 
         foreach (Collider2D col in GetComponentsInChildren<Collider2D>()) // Enable colliders of the sprite if they aren't there 
         {
-            col.enabled = (shift == type) ? true : false;
+            col.enabled = shift == type;
         }
 
         if (freezeRigidbody2D)
         {
-            rigidbody2D.isKinematic = (shift == type) ? false : true;
+            rigidbody2D.isKinematic = shift != type;
         }
     }
 

@@ -22,7 +22,7 @@ public class Levels : MonoBehaviour
         }
         else
         {
-            DontDestroyOnLoad(transform.gameObject);
+            DontDestroyOnLoad(gameObject);
         }
     }
 

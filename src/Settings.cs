@@ -22,7 +22,7 @@ public class Settings : MonoBehaviour
         }
         else
         {
-            DontDestroyOnLoad(transform.gameObject);
+            DontDestroyOnLoad(gameObject);
         }
     }
 
