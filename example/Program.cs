@@ -18,10 +18,10 @@ while (!Engine.quit && (line = Console.ReadLine()) != null)
 {
     List<string> buttons = new List<string>();
     float wait = 0;
+    GameObject player = GameObject.Find("Player");
     foreach (string word in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
     {
         string[] pair = word.Split('=');
-        GameObject player = GameObject.Find("Player");
         if (pair[0] == "move" && player)
         {
             player.rigidbody2D.velocity = new Vector2(float.Parse(pair[1]), player.rigidbody2D.velocity.y);
